@@ -4,13 +4,15 @@
  * length of each content file. The save is the content file whose name equals the save directory
  * name. ReplaceSaveGame overwrites that slice in place, and each subclass's Save serializes
  * m_unpackedData again. The PSU form writes it unchanged, while the CodeBreaker form compresses it
- * with zlib, runs it through its XOR stream cipher and prefixes the stored header.
+ * with zlib, runs it through its XOR stream cipher and prefixes the stored header, and the Action
+ * Replay MAX form compresses it with LZARI and stamps the header with its sizes and a CRC32.
  */
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Text;
+using Stubs;
 
 namespace FFXII_IZJS_Editor.Editor
 {
@@ -355,5 +357,125 @@ namespace FFXII_IZJS_Editor.Editor
             }
         } 
         #endregion
+    }
+    /// <summary>
+    /// 定义 Action Replay MAX 使用的Memory Card存档文件的数据结构
+    /// </summary>
+    internal class ARMaxSave : PackedSaveFile
+    {
+        #region Constants
+        /// <summary>
+        /// The MAX header is 0x5C bytes: signature at 0, CRC32 of the whole file (taken with this
+        /// field zeroed) at 0xC, directory name at 0x10, icon title at 0x30, compressed size at
+        /// 0x50, number of files at 0x54 and uncompressed size at 0x58; the LZARI data follows.
+        /// Inside the unpacked data, each file has a 0x24-byte header with its size at 0 and its
+        /// name at 4, and the files sit back to back.
+        /// </summary>
+        const int OFFSET_MAX_SIG = 0x00000000;
+        const int OFFSET_MAX_CRC = 0x0000000C;
+        const int OFFSET_MAX_DIR_NAME = 0x00000010;
+        const int OFFSET_MAX_COMPRESSED_SIZE = 0x00000050;
+        const int OFFSET_MAX_NUM_FILES = 0x00000054;
+        const int OFFSET_MAX_UNCOMPRESSED_SIZE = 0x00000058;
+        const int OFFSET_FILE_SIZE = 0x00000000;
+        const int OFFSET_FILE_NAME = 0x00000004;
+        const int SIZE_MAX_HEADER = 0x0000005C;
+        const int SIZE_MAX_DIR_NAME = 32;
+        const int SIZE_FILE_HEADER = 0x00000024;
+        const int SIZE_FILE_NAME = 32;
+        const string VALUE_MAX_SIG = "Ps2PowerSave";
+        #endregion
+
+        #region Public Constructors
+        public ARMaxSave(string filename)
+        {
+            this.LoadMAX(filename);
+        }
+        #endregion
+
+        #region Public Methods (Overrides)
+        public override void Save(string filename)
+        {
+            byte[] compressedData = Lzari.Compress(m_unpackedData);
+            Buffer.BlockCopy(BitConverter.GetBytes(compressedData.Length), 0, m_saveHeader, OFFSET_MAX_COMPRESSED_SIZE, 4);
+            Buffer.BlockCopy(BitConverter.GetBytes(m_unpackedData.Length), 0, m_saveHeader, OFFSET_MAX_UNCOMPRESSED_SIZE, 4);
+            byte[] maxFile = new byte[SIZE_MAX_HEADER + compressedData.Length];
+            Buffer.BlockCopy(m_saveHeader, 0, maxFile, 0, SIZE_MAX_HEADER);
+            Buffer.BlockCopy(compressedData, 0, maxFile, SIZE_MAX_HEADER, compressedData.Length);
+            // The checksum covers the sizes written above, so it is taken last.
+            Buffer.BlockCopy(BitConverter.GetBytes(ComputeMaxChecksum(maxFile)), 0, maxFile, OFFSET_MAX_CRC, 4);
+            File.WriteAllBytes(filename, maxFile);
+        }
+        #endregion
+
+        #region Private Methods
+        private void LoadMAX(string filename)
+        {
+            byte[] maxFile = File.ReadAllBytes(filename);
+            //Checking if it's a valid MAX file
+            if (maxFile.Length < SIZE_MAX_HEADER ||
+                Encoding.ASCII.GetString(maxFile, OFFSET_MAX_SIG, VALUE_MAX_SIG.Length) != VALUE_MAX_SIG)
+                throw new Exception("不支持的Action Replay MAX存档格式");
+            if (BitConverter.ToUInt32(maxFile, OFFSET_MAX_CRC) != ComputeMaxChecksum(maxFile))
+                throw new Exception("Action Replay MAX存档校验值错误");
+
+            m_saveHeader = new byte[SIZE_MAX_HEADER];
+            Buffer.BlockCopy(maxFile, 0, m_saveHeader, 0, SIZE_MAX_HEADER);
+            m_saveDirName = GetASCII_String(m_saveHeader, OFFSET_MAX_DIR_NAME, SIZE_MAX_DIR_NAME);
+            int compressedSize = BitConverter.ToInt32(m_saveHeader, OFFSET_MAX_COMPRESSED_SIZE);
+            int size = BitConverter.ToInt32(m_saveHeader, OFFSET_MAX_UNCOMPRESSED_SIZE);
+            int numFiles = BitConverter.ToInt32(m_saveHeader, OFFSET_MAX_NUM_FILES);
+            if (compressedSize < 0 || compressedSize > maxFile.Length - SIZE_MAX_HEADER || size < 0 || numFiles < 0)
+                throw new Exception("不支持的Action Replay MAX存档格式");
+            byte[] compressedData = new byte[compressedSize];
+            Buffer.BlockCopy(maxFile, SIZE_MAX_HEADER, compressedData, 0, compressedSize);
+            m_unpackedData = Lzari.Decompress(compressedData, size);
+
+            m_cntntFiles = new List<SaveContentFileInfo>(numFiles);
+            for (int f = 0, i = 0, n = m_unpackedData.Length; f < numFiles; f++)
+            {
+                if (n - i < SIZE_FILE_HEADER)
+                    throw new Exception("不支持的Action Replay MAX存档格式");
+                int fileSize = BitConverter.ToInt32(m_unpackedData, i + OFFSET_FILE_SIZE);
+                if (fileSize < 0 || fileSize > n - i - SIZE_FILE_HEADER)
+                    throw new Exception("不支持的Action Replay MAX存档格式");
+                m_cntntFiles.Add(new SaveContentFileInfo(
+                    GetASCII_String(m_unpackedData, i + OFFSET_FILE_NAME, SIZE_FILE_NAME),
+                    i + SIZE_FILE_HEADER,
+                    fileSize));
+                i += (SIZE_FILE_HEADER + fileSize);
+            }
+        }
+
+        /// <summary>
+        /// CRC32 of the whole file with its checksum field read as zero.
+        /// </summary>
+        private static uint ComputeMaxChecksum(byte[] maxFile)
+        {
+            byte[] temp = (byte[])maxFile.Clone();
+            Array.Clear(temp, OFFSET_MAX_CRC, 4);
+            return CRC32.Compute(temp);
+        }
+        #endregion
+    }
+
+    /// <summary>
+    /// 保存文件中一个内容文件的名称和位置
+    /// </summary>
+    internal class SaveContentFileInfo
+    {
+        public SaveContentFileInfo(string fileName, int offset, int length)
+        {
+            FileName = fileName;
+            Offset = offset;
+            Length = length;
+        }
+
+        public string FileName { get; private set; }
+        /// <summary>
+        /// Index of the content in the container's unpacked data
+        /// </summary>
+        public int Offset { get; private set; }
+        public int Length { get; private set; }
     }
 }

@@ -55,8 +55,10 @@ namespace FFXII_IZJS_Editor.UserControls
             // straight away.
             dataStream.Close();
             var navItems = xPathDoc.CreateNavigator().SelectSingleNode("Equipment");
-            InitEquipmentFilter(navItems);
+            // The list box is bound first: binding the combo can raise its SelectedIndexChanged at
+            // once, and that handler filters the list box's view.
             InitEquipmentList(navItems);
+            InitEquipmentFilter(navItems);
         }
 
         #region Initialize Methods
