@@ -26,7 +26,7 @@ namespace FFXII_IZJS_Editor
         public ItemInfoNode SelectedNode
         {
             get { return (ItemInfoNode)this.LBOX_ITEMS.SelectedItem; }
-            set { this.LBOX_ITEMS.SelectedIndex = this.LBOX_ITEMS.Items.IndexOf(value); }
+            set { this.LBOX_ITEMS.SelectedIndex = value == null ? -1 : this.LBOX_ITEMS.Items.IndexOf(value); }
         }
 
         private void LBOX_ITEMS_DoubleClick(object sender, EventArgs e)
