@@ -358,6 +358,7 @@ namespace FFXII_IZJS_Editor.Editor
         } 
         #endregion
     }
+
     /// <summary>
     /// 定义 Action Replay MAX 使用的Memory Card存档文件的数据结构
     /// </summary>
