@@ -243,9 +243,19 @@ namespace FFXII_IZJS_Editor
             ItemInfoNode lastOpenedNode = null;
             foreach (Process process in processes)
             {
-                ItemInfoNode node = new ItemInfoNode(process.Id, process.ProcessName + " (" + process.Id + ")");
+                string processName;
+                try
+                {
+                    processName = process.ProcessName;
+                }
+                catch (InvalidOperationException)
+                {
+                    // The process ended after the list was taken.
+                    continue;
+                }
+                ItemInfoNode node = new ItemInfoNode(process.Id, processName + " (" + process.Id + ")");
                 processNodes.Add(node);
-                if (lastOpenedNode == null && process.ProcessName == Config.LastOpenedProcess)
+                if (lastOpenedNode == null && processName == Config.LastOpenedProcess)
                     lastOpenedNode = node;
             }
             processNodes.Sort((node1, node2) => string.Compare(node1.Name, node2.Name, StringComparison.CurrentCultureIgnoreCase));

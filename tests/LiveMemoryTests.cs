@@ -32,7 +32,12 @@ namespace FFXII_IZJS_Editor.Tests
             using (Emulator emulator = new Emulator(CopyOfData("sample.sav")))
             using (MainForm form = NewMainForm())
             {
-                form.SelectProcess(emulator.Process);
+                // The process list comes with the process last opened chosen.
+                Config.LastOpenedProcess = emulator.Process.ProcessName;
+                string chosen = null;
+                AnswerDialogs(1, dialog => { chosen = ((ItemPickerDialog)dialog).SelectedNode.Name; dialog.DialogResult = DialogResult.OK; });
+                Click(form, "MNU_OPEN_PROCESS_Click");
+                Assert.Equal(emulator.Process.ProcessName + " (" + emulator.Process.Id + ")", chosen);
                 GilAddressCtrl gilAddressCtrl = Get<GilAddressCtrl>(form, "CTRL_GIL_ADDRESS");
                 Assert.True(gilAddressCtrl.Visible);
 
