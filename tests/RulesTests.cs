@@ -91,7 +91,7 @@ namespace FFXII_IZJS_Editor.Tests
         [Fact]
         public void SettingsFileValuesAreReadAsBareHexAndOneOrTrue()
         {
-            string path = (string)typeof(Config).GetField("m_configPath", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+            string path = ConfigPath;
             string[][] cases =
             {
                 new[] { "2054AA08", "TRUE", "1", "2054AA08", "True", "True" },

@@ -18,13 +18,14 @@ namespace FFXII_IZJS_Editor.Tests
     {
         private const BindingFlags ANY = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
         public static readonly string BinDir = AppDomain.CurrentDomain.BaseDirectory;
+        public static readonly string ConfigPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
 
         static TestSupport()
         {
             // Config keeps its file beside the running exe, here the test host; it goes to a
             // file of this run instead.
             RuntimeHelpers.RunClassConstructor(typeof(Config).TypeHandle);
-            typeof(Config).GetField("m_configPath", ANY).SetValue(null, Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml"));
+            typeof(Config).GetField("m_configPath", ANY).SetValue(null, ConfigPath);
         }
 
         /// <summary>

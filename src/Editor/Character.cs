@@ -163,7 +163,7 @@ namespace FFXII_IZJS_Editor.Editor
 
         public bool GetTempStatusEffect(int effectIndex, out int duration)
         {
-            duration = m_editor.ReadInt32(RecordOffset + OFFSET_TEMP_EFFECT_DURATIONS + effectIndex * 4);
+            duration = m_editor.ReadInt32(DurationOffset(effectIndex));
             int effects = m_editor.ReadByte(RecordOffset + OFFSET_TEMP_EFFECTS + effectIndex / 8);
             return (effects & (1 << (effectIndex % 8))) != 0;
         }
@@ -171,7 +171,12 @@ namespace FFXII_IZJS_Editor.Editor
         public void SetTempStatusEffect(int effectIndex, bool value, int duration)
         {
             SetEffectBit(OFFSET_TEMP_EFFECTS, effectIndex, value);
-            m_editor.WriteInt32(RecordOffset + OFFSET_TEMP_EFFECT_DURATIONS + effectIndex * 4, duration);
+            m_editor.WriteInt32(DurationOffset(effectIndex), duration);
+        }
+
+        private int DurationOffset(int effectIndex)
+        {
+            return RecordOffset + OFFSET_TEMP_EFFECT_DURATIONS + effectIndex * 4;
         }
 
         private void SetEffectBit(int offsetEffects, int effectIndex, bool value)
