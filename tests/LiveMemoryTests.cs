@@ -4,7 +4,6 @@
  * status effects there.
  */
 using System;
-using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using FFXII_IZJS_Editor.Editor;
@@ -94,9 +93,7 @@ namespace FFXII_IZJS_Editor.Tests
                 Click(permanent, "CHK_ENABLE_FREEZING_Click");
                 DataGridView grid = Get<DataGridView>(permanent, "DGV_STATUS_EFFECTS");
                 DataGridViewRow poison = Row(grid, 2);
-                ((DataRowView)poison.DataBoundItem)[4] = true;
-                int freezeColumn = Get<DataGridViewColumn>(permanent, "COL_FREEZE").Index;
-                Call(permanent, "DGV_STATUS_EFFECTS_CellContentClick", grid, new DataGridViewCellEventArgs(freezeColumn, poison.Index));
+                ClickCell(grid, Get<DataGridViewColumn>(permanent, "COL_FREEZE").Index, poison.Index);
 
                 int effects = Emulator.GilAddress + OFFSET_VAAN + 0x90;
                 emulator.Write(effects, new byte[] { 0x01 });

@@ -229,7 +229,7 @@ namespace FFXII_IZJS_Editor.Tests
                 Assert.All(grid.Rows.Cast<DataGridViewRow>(), row => Assert.True((bool)row.Cells[0].Value));
 
                 ActivatableItemsCtrl technicks = (ActivatableItemsCtrl)Select(form, "技能");
-                DoubleClickRow(technicks, "DGV_ITEMS_CellDoubleClick", Row(grid, 16385));
+                ClickCell(grid, 0, Row(grid, 16385).Index);
                 Select(form, "地图");
                 DoubleClickRow(technicks, "DGV_ITEMS_CellDoubleClick", Row(grid, 32951));
                 ActivatableItemsCtrl keyItems = (ActivatableItemsCtrl)Select(form, "关键道具");
@@ -267,8 +267,7 @@ namespace FFXII_IZJS_Editor.Tests
                 AnswerDialogs(2, dialog => { Get<ListBox>(dialog, "LBOX_ITEMS").SelectedIndex = 3; dialog.DialogResult = DialogResult.OK; });
                 Call(grid, "OnCellClick", new DataGridViewCellEventArgs(condition, 2));
                 Call(grid, "OnCellDoubleClick", new DataGridViewCellEventArgs(action, 2));
-                grid[0, 2].Value = true;
-                Call(gambits, "DGV_GAMBITS_CellContentClick", grid, new DataGridViewCellEventArgs(0, 2));
+                ClickCell(grid, 0, 2);
 
                 Character vaan = form.m_editor.GetCharacter(CharacterID.Vaan);
                 Assert.Equal(new[] { 3, 12290 }, new[] { vaan.GetGambitCondition(2), vaan.GetGambitAction(2) });
@@ -308,15 +307,17 @@ namespace FFXII_IZJS_Editor.Tests
                 Assert.True((bool)Row(grid, 2).Cells[0].Value);
                 Assert.False(Get<CheckBox>(permanent, "CHK_ENABLE_FREEZING").Enabled);
                 DoubleClickRow(permanent, "DGV_STATUS_EFFECTS_CellDoubleClick", Row(grid, 8));
+                ClickCell(grid, 0, Row(grid, 3).Index);
 
                 NaturalEffectsCtrl natural = (NaturalEffectsCtrl)Select(form, "自然状态", "梵");
                 grid = Get<DataGridView>(natural, "DGV_NATURAL_EFFECTS");
                 grid.CurrentCell = Row(grid, 1).Cells[1];
                 Call(natural, "DGV_NATURAL_EFFECTS_KeyUp", grid, new KeyEventArgs(Keys.Space));
+                ClickCell(grid, 0, Row(grid, 9).Index);
 
                 TemporaryEffectsCtrl temporary = (TemporaryEffectsCtrl)Select(form, "临时状态", "梵");
                 grid = Get<DataGridView>(temporary, "DGV_STATUS_EFFECTS");
-                DoubleClickRow(temporary, "DGV_STATUS_EFFECTS_CellDoubleClick", Row(grid, 1));
+                ClickCell(grid, 0, Row(grid, 1).Index);
                 Assert.Equal(42000, Row(grid, 1).Cells[2].Value);
                 DoubleClickRow(temporary, "DGV_STATUS_EFFECTS_CellDoubleClick", Row(grid, 3));
                 DataGridViewRow shield = Row(grid, 0);
@@ -329,8 +330,8 @@ namespace FFXII_IZJS_Editor.Tests
                            row => Assert.False((bool)row.Cells[0].Value));
 
                 Character vaan = SaveAndReopen(form).GetCharacter(CharacterID.Vaan);
-                Assert.Equal(new byte[] { 0x04, 0x01, 0, 0 }, vaan.GetPermanentStatusEffects());
-                Assert.Equal(new byte[] { 0x03, 0, 0, 0 }, vaan.GetNaturalEffects());
+                Assert.Equal(new byte[] { 0x0C, 0x01, 0, 0 }, vaan.GetPermanentStatusEffects());
+                Assert.Equal(new byte[] { 0x03, 0x02, 0, 0 }, vaan.GetNaturalEffects());
                 int[] durations;
                 Assert.Equal(new byte[] { 0x0B, 0, 0, 0 }, vaan.GetTempStatusEffectArrays(out durations));
                 Assert.Equal(new[] { 600, 42000, 0, 0 }, durations.Take(4));
@@ -375,6 +376,8 @@ namespace FFXII_IZJS_Editor.Tests
                 grid.CurrentCell = Row(grid, 2).Cells[1];
                 Call(den, "DGV_SKY_PIRATES_DEN_KeyUp", grid, new KeyEventArgs(Keys.Space));
                 Assert.Equal(0x4, SaveAndReopen(form).ReadInt32(0xBA3C));
+                ClickCell(grid, 0, Row(grid, 0).Index);
+                Assert.Equal(0x5, SaveAndReopen(form).ReadInt32(0xBA3C));
                 Click(den, "BTN_ACTIVATE_ALL_Click");
                 Assert.Equal(0x7, SaveAndReopen(form).ReadInt32(0xBA3C));
             }
@@ -388,8 +391,7 @@ namespace FFXII_IZJS_Editor.Tests
                 BazaarGoodsCtrl bazaar = (BazaarGoodsCtrl)Select(form, "交易市场");
                 DataGridView grid = Get<DataGridView>(bazaar, "DGV_BAZAAR_GOODS");
                 int unlocked = Get<DataGridViewColumn>(bazaar, "COL_UNLOCKED").Index;
-                Row(grid, 1).Cells[unlocked].Value = true;
-                Call(bazaar, "DGV_BAZAAR_GOODS_CellContentClick", grid, new DataGridViewCellEventArgs(unlocked, 1));
+                ClickCell(grid, unlocked, Row(grid, 1).Index);
                 DoubleClickRow(bazaar, "DGV_BAZAAR_GOODS_CellDoubleClick", Row(grid, 1));
                 DoubleClickRow(bazaar, "DGV_BAZAAR_GOODS_CellDoubleClick", Row(grid, 0));
 

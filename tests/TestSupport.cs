@@ -6,6 +6,7 @@
 using System;
 using System.Collections;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -119,6 +120,18 @@ namespace FFXII_IZJS_Editor.Tests
             foreach (DataGridViewRow row in grid.Rows)
                 if ((int)((System.Data.DataRowView)row.DataBoundItem)[0] == id) return row;
             throw new ArgumentException("no row " + id);
+        }
+
+        /// <summary>
+        /// Clicks the middle of a shown cell through the grid's own mouse handling, as the user
+        /// would.
+        /// </summary>
+        public static void ClickCell(DataGridView grid, int column, int row)
+        {
+            Rectangle cell = grid.GetCellDisplayRectangle(column, row, false);
+            MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
+            foreach (string handler in new[] { "OnMouseDown", "OnMouseClick", "OnMouseUp" })
+                Call(grid, handler, e);
         }
 
         /// <summary>

@@ -347,8 +347,7 @@ namespace FFXII_IZJS_Editor.UserControls
                 return;
 
             // Commit the current value of the checkbox.
-            if (DGV_ITEMS.IsCurrentCellDirty)
-                DGV_ITEMS.CommitEdit(DataGridViewDataErrorContexts.CurrentCellChange);
+            DGV_ITEMS.EndEdit();
 
             // DataBoundItem is the DataRowView for this row of the filtered view, so e.RowIndex
             // indexes the view, not the DataTable.

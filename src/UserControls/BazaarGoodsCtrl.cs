@@ -114,8 +114,7 @@ namespace FFXII_IZJS_Editor.UserControls
 			if (Editor == null || e.RowIndex < 0) return;
 
 			// Cell value changed
-			if (DGV_BAZAAR_GOODS.IsCurrentCellDirty)
-				DGV_BAZAAR_GOODS.CommitEdit(DataGridViewDataErrorContexts.CurrentCellChange);
+			DGV_BAZAAR_GOODS.EndEdit();
 
 			// The commit above means r[1] and r[4] already hold the value just clicked.
 			DataRowView r = (DataRowView)DGV_BAZAAR_GOODS.Rows[e.RowIndex].DataBoundItem;

@@ -194,10 +194,9 @@ namespace FFXII_IZJS_Editor.UserControls
         {
             if (Editor == null || e.RowIndex < 0 || e.ColumnIndex != 0)
                 return;
-            // A checkbox cell's click arrives before its toggled value is committed; CommitEdit
+            // A checkbox cell's click arrives before its toggled value is committed; EndEdit
             // pushes the new state into Value so the cast below reads what the user just set.
-            if (DGV_GAMBITS.IsCurrentCellDirty)
-                DGV_GAMBITS.CommitEdit(DataGridViewDataErrorContexts.CurrentCellChange);
+            DGV_GAMBITS.EndEdit();
 
             Character character = Editor.GetCharacter(CharacterInfo.ID);
 

@@ -141,11 +141,9 @@ namespace FFXII_IZJS_Editor.UserControls
             // Fires for content clicks in any column and always writes the row's current Activated
             // value, so a click on the Name text rewrites the same bit.
             if(this.Editor == null || e.RowIndex < 0) return;
-            if(DGV_NATURAL_EFFECTS.IsCurrentCellDirty) {
-                // A clicked check box stays dirty until it is committed; without this, row[1]
-                // would still hold the value from before the click.
-                DGV_NATURAL_EFFECTS.CommitEdit(DataGridViewDataErrorContexts.CurrentCellChange);
-            }
+            // A clicked check box keeps its new state pending until the edit ends; without this,
+            // row[1] would still hold the value from before the click.
+            DGV_NATURAL_EFFECTS.EndEdit();
             Character character = this.Editor.GetCharacter(this.CharacterInfo.ID);
             DataRowView row = (DataRowView)DGV_NATURAL_EFFECTS.Rows[e.RowIndex].DataBoundItem;
             // Writes only this row's bit to the character.

@@ -161,9 +161,7 @@ namespace FFXII_IZJS_Editor.UserControls
         private void DGV_STATUS_EFFECTS_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
             if(this.Editor == null || e.RowIndex < 0) return;
-            if(DGV_STATUS_EFFECTS.IsCurrentCellDirty) {
-                DGV_STATUS_EFFECTS.CommitEdit(DataGridViewDataErrorContexts.CurrentCellChange);
-            }
+            DGV_STATUS_EFFECTS.EndEdit();
             DataRowView row = (DataRowView)DGV_STATUS_EFFECTS.Rows[e.RowIndex].DataBoundItem;
             // Activation column: writes the bit to the character. If the effect is frozen, it also
             // updates the held value, so the freeze keeps the new state instead of the old one.

@@ -246,8 +246,7 @@ namespace FFXII_IZJS_Editor.UserControls
                 return;
             // A checkbox click leaves the toggled value pending in the cell; committing it first
             // is what makes drv[3] below read the new state rather than the old one.
-            if (DGV_SKY_PIRATES_DEN.IsCurrentCellDirty)
-                DGV_SKY_PIRATES_DEN.CommitEdit(DataGridViewDataErrorContexts.CurrentCellChange);
+            DGV_SKY_PIRATES_DEN.EndEdit();
             DataRowView drv = (DataRowView)DGV_SKY_PIRATES_DEN.Rows[e.RowIndex].DataBoundItem;
             int index = (int)drv[0];
             bool active = (bool)drv[3];

@@ -134,8 +134,7 @@ namespace FFXII_IZJS_Editor.UserControls
 			if (e.ColumnIndex == COL_ACTIVATED.Index)
 			{
 				// Cell value changed
-				if (DGV_STATUS_EFFECTS.IsCurrentCellDirty)
-					DGV_STATUS_EFFECTS.CommitEdit(DataGridViewDataErrorContexts.CurrentCellChange);
+				DGV_STATUS_EFFECTS.EndEdit();
 				
 				DataRowView r = (DataRowView)DGV_STATUS_EFFECTS.Rows[e.RowIndex].DataBoundItem;
 				Character c = Editor.GetCharacter(CharacterInfo.ID);
