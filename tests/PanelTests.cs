@@ -137,6 +137,11 @@ namespace FFXII_IZJS_Editor.Tests
                 ((DataRowView)added.DataBoundItem)[4] = 150;
                 Call(items, "DGV_ITEMS_CellEndEdit", grid, new DataGridViewCellEventArgs(1, added.Index));
                 Assert.Equal(99, added.Cells[1].Value);
+                // A typed 0, committed by a click on another row, is kept at 1.
+                ClickCell(grid, 1, Row(grid, 3).Index);
+                grid.EditingControl.Text = "0";
+                ClickCell(grid, 0, added.Index);
+                Assert.Equal(1, Row(grid, 3).Cells[1].Value);
                 grid.ClearSelection();
                 Row(grid, 0).Selected = true;
                 Click(items, "BTN_DEL_Click");
@@ -144,7 +149,7 @@ namespace FFXII_IZJS_Editor.Tests
                 ConsumableItems saved = SaveAndReopen(form).ItemList;
                 saved.Acquire();
                 Assert.Equal(new[] { 3, 1 }, new[] { saved.GetID(0), saved.GetID(1) });
-                Assert.Equal(99, saved.GetQuantity(1));
+                Assert.Equal(new[] { 99, 1 }, new[] { saved.GetQuantity(1), saved.GetQuantity(3) });
                 Assert.False(saved.Exists(0));
 
                 Click(items, "BTN_ADD_ALL_Click");

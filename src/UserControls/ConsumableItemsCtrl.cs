@@ -69,6 +69,7 @@ namespace FFXII_IZJS_Editor.UserControls
             m_dtItemList.Columns.Add("Group");
             m_dtItemList.Columns.Add("Quantity", typeof(int));
             m_dtItemList.Columns.Add("SortOrder", typeof(int));
+            m_dtItemList.ColumnChanging += new DataColumnChangeEventHandler(this.ItemList_ColumnChanging);
 
             XPathNodeIterator niItems = navItems.Select("Class/Group/Item");
             DataRow dRow;
@@ -212,6 +213,17 @@ namespace FFXII_IZJS_Editor.UserControls
             {
                 this.DGV_ITEMS.ClearSelection();
                 this.ActiveControl = this.LBOX_ITEMS;
+            }
+        }
+
+        private void ItemList_ColumnChanging(object sender, DataColumnChangeEventArgs e)
+        {
+            // The grid writes a typed quantity into the table before CellEndEdit runs; a 0 would
+            // drop the edited row from the Quantity>0 view while the grid commits it, so it is
+            // kept at 1 here already. RefreshData skips that row while it is edited.
+            if (this.DGV_ITEMS.IsCurrentCellInEditMode && e.Row == ((DataRowView)this.DGV_ITEMS.CurrentRow.DataBoundItem).Row && (int)e.ProposedValue < 1)
+            {
+                e.ProposedValue = 1;
             }
         }
 

@@ -122,6 +122,7 @@ namespace FFXII_IZJS_Editor.UserControls
             m_dtEquipmentList.Columns.Add("Group");
             m_dtEquipmentList.Columns.Add("Quantity", typeof(int));
             m_dtEquipmentList.Columns.Add("SortOrder", typeof(int));
+            m_dtEquipmentList.ColumnChanging += new DataColumnChangeEventHandler(EquipmentList_ColumnChanging);
             // An item is listed only if its class, its group and the item itself all pass the
             // NonInventory test.
             var iterEqps = navEquipment.Select("Class[not(@NonInventory) or @NonInventory!='true']/Group[not(@NonInventory) or @NonInventory!='true']/Item[not(@NonInventory) or @NonInventory!='true']");
@@ -283,6 +284,17 @@ namespace FFXII_IZJS_Editor.UserControls
                 //Return focus
                 DGV_EQUIPMENT.ClearSelection();
                 ActiveControl = LBOX_EQUIPMENT;
+            }
+        }
+
+        private void EquipmentList_ColumnChanging(object sender, DataColumnChangeEventArgs e)
+        {
+            // The grid writes a typed quantity into the table before CellEndEdit runs; a 0 would
+            // drop the edited row from the Quantity>0 view while the grid commits it, so it is
+            // kept at 1 here already. RefreshData skips that row while it is edited.
+            if (DGV_EQUIPMENT.IsCurrentCellInEditMode && e.Row == ((DataRowView)DGV_EQUIPMENT.CurrentRow.DataBoundItem).Row && (int)e.ProposedValue < 1)
+            {
+                e.ProposedValue = 1;
             }
         }
 
