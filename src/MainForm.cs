@@ -186,6 +186,9 @@ namespace FFXII_IZJS_Editor
             MNU_SAVE.Enabled = MNU_SAVE_AS.Enabled = editor is SaveFileEditor;
             MNU_CLOSE.Enabled = editor != null;
             ShowControl(CTRL_BACKGROUND);
+            // Under Mono a hidden panel keeps the focus, and its focused box would keep its text
+            // through the next RefreshData and write it into the new editor on Leave.
+            ActiveControl = CTRL_BACKGROUND;
         }
 
         /// <summary>

@@ -32,6 +32,25 @@ namespace FFXII_IZJS_Editor.Tests
         }
 
         [Fact]
+        public void ABoxThatHeldTheFocusShowsAndSavesTheNextSavesOwnValue()
+        {
+            string second = CopyOfData("sample.sav");
+            SaveFileEditor editor = new SaveFileEditor(second);
+            editor.Miscellaneous.Gil = 2222;
+            editor.Save(second);
+            using (MainForm form = OpenMainForm(CopyOfData("sample.sav")))
+            {
+                TextBox gil = Get<TextBox>(Select(form, "常规"), "EDT_GIL");
+                gil.Focus();
+                form.OpenSaveFile(second);
+                Select(form, "常规");
+                Assert.Equal("2222", gil.Text);
+                form.SaveFile(second);
+                Assert.Equal(2222, new SaveFileEditor(second).Miscellaneous.Gil);
+            }
+        }
+
+        [Fact]
         public void OptionsAreKeptInTheSettingsFileAcrossARestart()
         {
             bool gotoNextEditor = Config.GotoNextEditor, expandNodesOnClick = Config.ExpandNodesOnClick;
