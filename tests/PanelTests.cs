@@ -278,24 +278,27 @@ namespace FFXII_IZJS_Editor.Tests
                 Assert.Equal(new[] { 3, 12290 }, new[] { vaan.GetGambitCondition(2), vaan.GetGambitAction(2) });
                 Assert.True(vaan.IsGambitSlotEnabled(2));
 
-                // Ctrl+Up moves slot 2 above slot 1, Ctrl+Down moves slot 0 below it.
+                // Keys go through the grid's own key handling, the queued work done between them.
+                Action<Keys> press = key => { Call(grid, "OnKeyDown", new KeyEventArgs(Keys.Control | key)); Application.DoEvents(); };
+                // Ctrl+Up twice moves slot 2's gambit two slots up, Ctrl+Down then one slot down.
                 grid.CurrentCell = grid[condition, 2];
-                Call(gambits, "DGV_GAMBITS_KeyDown", grid, new KeyEventArgs(Keys.Control | Keys.Up));
+                press(Keys.Up);
+                press(Keys.Up);
+                Assert.Equal("自身: HP < 50%", shown(condition, 0));
+                press(Keys.Down);
                 Assert.Equal(1, grid.CurrentCell.RowIndex);
-                grid.CurrentCell = grid[condition, 0];
-                Call(gambits, "DGV_GAMBITS_KeyDown", grid, new KeyEventArgs(Keys.Control | Keys.Down));
-                Assert.Equal(new[] { "自身: HP < 50%", "敌人: 距离最近", "同伴: HP < 70%" },
+                Assert.Equal(new[] { "敌人: 距离最近", "自身: HP < 50%", "同伴: HP < 70%" },
                              new[] { shown(condition, 0), shown(condition, 1), shown(condition, 2) });
 
                 grid.CurrentCell = grid[condition, 2];
-                Call(gambits, "DGV_GAMBITS_KeyDown", grid, new KeyEventArgs(Keys.Control | Keys.Delete));
+                press(Keys.Delete);
                 Assert.Equal("", shown(condition, 2));
                 Get<CheckBox>(gambits, "CHK_ENABLE_GAMBITS").Checked = false;
                 Click(gambits, "CHK_ENABLE_GAMBITS_Click");
 
                 Character saved = SaveAndReopen(form).GetCharacter(CharacterID.Vaan);
                 Assert.False(saved.AreGambitsEnabled);
-                Assert.Equal(new[] { 3, 12290, 0, 0, 0xFFFF, 0xFFFF },
+                Assert.Equal(new[] { 0, 0, 3, 12290, 0xFFFF, 0xFFFF },
                              new[] { saved.GetGambitCondition(0), saved.GetGambitAction(0), saved.GetGambitCondition(1),
                                      saved.GetGambitAction(1), saved.GetGambitCondition(2), saved.GetGambitAction(2) });
                 Assert.Equal(new[] { true, true, false }, new[] { 0, 1, 2 }.Select(saved.IsGambitSlotEnabled));

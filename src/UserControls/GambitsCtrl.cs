@@ -254,7 +254,9 @@ namespace FFXII_IZJS_Editor.UserControls
                 row2 = row1 - 1;
                 // Example: Ctrl+Up on row 3 swaps slots 3 and 2, both rows are redrawn below and
                 // the current cell moves to row 2 in the same column, so repeated presses keep
-                // moving the same gambit. Handled stops the grid from also moving the selection.
+                // moving the same gambit. Handled stops the grid from also moving the selection,
+                // except under Mono, whose grid handles the key anyway; the cell is therefore
+                // selected once the grid is done with the key.
                 ReplaceGambitSlots(character, row1, row2);
 
                 //select moved cell
@@ -293,7 +295,10 @@ namespace FFXII_IZJS_Editor.UserControls
                 UpdateGambitRow(character, row2);
           
             if(rowToSelect != -1)
-                DGV_GAMBITS.CurrentCell = DGV_GAMBITS.Rows[rowToSelect].Cells[DGV_GAMBITS.CurrentCell.ColumnIndex];
+            {
+                DataGridViewCell cellToSelect = DGV_GAMBITS.Rows[rowToSelect].Cells[DGV_GAMBITS.CurrentCell.ColumnIndex];
+                BeginInvoke((MethodInvoker)(() => DGV_GAMBITS.CurrentCell = cellToSelect));
+            }
         }
 
 
