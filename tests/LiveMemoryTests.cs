@@ -31,12 +31,19 @@ namespace FFXII_IZJS_Editor.Tests
             using (Emulator emulator = new Emulator(CopyOfData("sample.sav")))
             using (MainForm form = NewMainForm())
             {
-                // The process list comes with the process last opened chosen.
+                // The process list comes with a process of the name last opened chosen; another
+                // emulator may run beside this one, so the one started here is then picked.
                 Config.LastOpenedProcess = emulator.Process.ProcessName;
                 string chosen = null;
-                AnswerDialogs(1, dialog => { chosen = ((ItemPickerDialog)dialog).SelectedNode.Name; dialog.DialogResult = DialogResult.OK; });
+                AnswerDialogs(1, dialog =>
+                {
+                    ItemPickerDialog picker = (ItemPickerDialog)dialog;
+                    chosen = picker.SelectedNode.Name;
+                    picker.SelectedNode = Get<ListBox>(picker, "LBOX_ITEMS").Items.Cast<ItemInfoNode>().First(node => node.ID == emulator.Process.Id);
+                    dialog.DialogResult = DialogResult.OK;
+                });
                 Click(form, "MNU_OPEN_PROCESS_Click");
-                Assert.Equal(emulator.Process.ProcessName + " (" + emulator.Process.Id + ")", chosen);
+                Assert.StartsWith(emulator.Process.ProcessName + " (", chosen);
                 GilAddressCtrl gilAddressCtrl = Get<GilAddressCtrl>(form, "CTRL_GIL_ADDRESS");
                 Assert.True(gilAddressCtrl.Visible);
 

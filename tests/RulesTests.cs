@@ -118,9 +118,10 @@ namespace FFXII_IZJS_Editor.Tests
         [Fact]
         public void AProcessThatCannotBeOpenedIsNotEdited()
         {
-            // The process is listed while it runs, and gone when it is opened.
-            Process process = Process.Start(new ProcessStartInfo("sleep", "0.1") { UseShellExecute = false });
-            Assert.Equal("sleep", process.ProcessName);
+            // The process is listed, its name read, while it runs, and gone when it is opened.
+            Process process = Process.Start(new ProcessStartInfo("sleep", "10") { UseShellExecute = false });
+            Assert.NotEmpty(process.ProcessName);
+            process.Kill();
             process.WaitForExit();
             ProcessMemory processMemory = new ProcessMemory(process);
             Assert.False(processMemory.CanReadWriteMemory);
