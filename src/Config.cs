@@ -105,13 +105,12 @@ namespace FFXII_IZJS_Editor
         {
             // Load the memory load of the resource file
             MemoryStream mstream = new MemoryStream(Properties.Resources.XML_Config);
-            // Loading into the existing owner document replaces its whole content, dropping
-            // whatever was read from the file.
-            ConfigXml.OwnerDocument.Load(mstream);
+            // A new document is loaded, dropping whatever was read from the file; the file itself
+            // is not read again, since it may be the bad XML that failed.
+            XmlDocument xDocument = new XmlDocument();
+            xDocument.Load(mstream);
             mstream.Close();
-            // The old node belongs to the replaced content, so the Config node has to be selected
-            // again.
-            m_xmlConfig = ConfigXml.OwnerDocument.DocumentElement.SelectSingleNode("//Config");
+            m_xmlConfig = xDocument.DocumentElement.SelectSingleNode("//Config");
         }
         //****************************************************
         // Config variables

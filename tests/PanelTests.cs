@@ -364,6 +364,16 @@ namespace FFXII_IZJS_Editor.Tests
                 DataGridViewRow vulture = Row(grid, 2);
                 ((DataRowView)vulture.DataBoundItem)[4] = 10;
                 Call(bestiary, "DGV_BESTIARY_CellEndEdit", grid, new DataGridViewCellEventArgs(1, vulture.Index));
+                // A cleared cell keeps the stored count.
+                ((DataRowView)vulture.DataBoundItem)[4] = DBNull.Value;
+                Call(bestiary, "DGV_BESTIARY_CellEndEdit", grid, new DataGridViewCellEventArgs(1, vulture.Index));
+                Assert.Equal(10, vulture.Cells[1].Value);
+
+                // A count changed while its row is filtered out shows once the filter is cleared.
+                bestiary.Editor.Miscellaneous.SetFoeKilledCount(0, 5);
+                bestiary.RefreshData();
+                Get<ComboBox>(bestiary, "CMB_FILTER").SelectedIndex = 0;
+                Assert.Equal(5, Row(grid, 0).Cells[1].Value);
 
                 SaveFileEditor saved = SaveAndReopen(form);
                 Assert.Equal(10, saved.Miscellaneous.GetFoeKilledCount(2));

@@ -7,6 +7,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using FFXII_IZJS_Editor.Editor;
 using Xunit;
 using static FFXII_IZJS_Editor.Tests.TestSupport;
@@ -106,6 +107,15 @@ namespace FFXII_IZJS_Editor.Tests
                     ReloadConfig();
                     Assert.Equal(new[] { c[3], c[4], c[5] },
                                  new[] { Config.GilAddress.ToString("X8"), Config.GotoNextEditor.ToString(), Config.ExpandNodesOnClick.ToString() });
+                }
+                // A file that is not XML, or has no Config element, gives the defaults through the
+                // start's repair.
+                foreach (string bad in new[] { "<Config><GilAddress", "<Settings />" })
+                {
+                    File.WriteAllText(path, bad);
+                    ReloadConfig();
+                    typeof(Config).GetMethod("RepairConfig", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+                    Assert.Equal("2054AA08", Config.GilAddress.ToString("X8"));
                 }
             }
             finally

@@ -214,13 +214,17 @@ namespace FFXII_IZJS_Editor.Editor
                     // byte is 5, the record for ID 39 lies 34 × 452 = 15368 bytes further on, at
                     // 115368.
                     int characterOffset = byteIndex - OFFSET_CHARACTER_EQUIPMENT;
+                    // A hit too near the start of the buffer has no record start in it; the
+                    // next hit is tried.
+                    if (characterOffset < 0)
+                        continue;
                     // Check for maximum character number
                     int characterNumber = byteArray[characterOffset];
                     if (characterNumber <= VALUE_LAST_CHARACTER_ID)
                     {
                         // Move the read buffer to the last character and check if the correct value
                         characterOffset += (VALUE_LAST_CHARACTER_ID - characterNumber) * SIZE_CHARACTER_STRUCT;
-                        if (byteArray[characterOffset] == VALUE_LAST_CHARACTER_ID)
+                        if (characterOffset < byteArray.Length && byteArray[characterOffset] == VALUE_LAST_CHARACTER_ID)
                         {
                             // 17628 is 39 × 452, which steps back to record 0, and subtracting
                             // 8708 gives the money offset; in the example, 115368 − 17628 − 8708 =

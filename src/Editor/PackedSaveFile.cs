@@ -295,7 +295,10 @@ namespace FFXII_IZJS_Editor.Editor
             Buffer.BlockCopy(cbsFile, SIZE_CBS_HEADER, compressedData, 0, compressedData.Length);
             // The whole payload after the header is decrypted in place before it is inflated.
             EncryptDecryptCbsData(compressedData, 0);
-            uncompress(m_unpackedData, ref size, compressedData, compressedData.Length);
+            // A zlib error, or fewer bytes than the header's size, means the payload is not a
+            // whole save.
+            if (uncompress(m_unpackedData, ref size, compressedData, compressedData.Length) != 0 || size != m_unpackedData.Length)
+                throw new Exception("不支持的CodeBreaker存档格式");
             m_cntntFiles = new List<SaveContentFileInfo>(3);
             // Files sit back to back with no padding: a 0x10000-byte file at i = 0 has its data at
             // 0x40 and the next header at 0x10040.

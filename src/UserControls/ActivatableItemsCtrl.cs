@@ -409,9 +409,11 @@ namespace FFXII_IZJS_Editor.UserControls
 
             // Flips the bound check box value, then passes column 0 to the click handler to reuse
             // its Acquire, Add or Remove and ApplyChanges path, so a double click on any cell
-            // toggles that row.
-            DGV_ITEMS.Rows[e.RowIndex].Cells[0].Value =
-                !(bool)DGV_ITEMS.Rows[e.RowIndex].Cells[0].Value;
+            // toggles that row. On the check box itself its own clicks have already toggled it,
+            // so it is not flipped again and the handler writes the state it shows.
+            if (e.ColumnIndex != 0)
+                DGV_ITEMS.Rows[e.RowIndex].Cells[0].Value =
+                    !(bool)DGV_ITEMS.Rows[e.RowIndex].Cells[0].Value;
 
             DGV_ITEMS_CellContentClick(sender, new DataGridViewCellEventArgs(0, e.RowIndex));
         }

@@ -143,8 +143,10 @@ namespace FFXII_IZJS_Editor.UserControls
 			// Invert checkbox value
 			if (e.RowIndex < 0) return;
 			// Double-clicking anywhere in the row toggles the Activated cell (column 0), then
-			// reuses the click handler to save it.
-			DGV_BAZAAR_GOODS.Rows[e.RowIndex].Cells[0].Value = !(bool)DGV_BAZAAR_GOODS.Rows[e.RowIndex].Cells[0].Value;
+			// reuses the click handler to save it; on that check box its own clicks have already
+			// toggled it.
+			if (e.ColumnIndex != 0)
+				DGV_BAZAAR_GOODS.Rows[e.RowIndex].Cells[0].Value = !(bool)DGV_BAZAAR_GOODS.Rows[e.RowIndex].Cells[0].Value;
 			DGV_BAZAAR_GOODS_CellContentClick(sender, new DataGridViewCellEventArgs(0, e.RowIndex));
 		}
 

@@ -255,10 +255,12 @@ namespace FFXII_IZJS_Editor.UserControls
             if (Editor == null)
                 return;
 
-            foreach (DataRowView drv in (DataView)DGV_BESTIARY.DataSource)
+            // The table's unfiltered view is walked, so rows that the grid's filter hides now are
+            // current when another filter shows them.
+            foreach (DataRowView drv in m_dtBestiary.DefaultView)
             {
                 //skip the row whose foe killed value is currently being edited
-                if (DGV_BESTIARY.IsCurrentCellInEditMode && (DataRowView)DGV_BESTIARY.CurrentRow.DataBoundItem == drv)
+                if (DGV_BESTIARY.IsCurrentCellInEditMode && ((DataRowView)DGV_BESTIARY.CurrentRow.DataBoundItem).Row == drv.Row)
                     continue;
 
                 // Column 0 holds the foe ID; column 4, Killed, is only assigned when the count
@@ -301,8 +303,10 @@ namespace FFXII_IZJS_Editor.UserControls
             DataRowView drv = (DataRowView)DGV_BESTIARY.Rows[e.RowIndex].DataBoundItem;
 
             int foeID = (int)drv[0];
-            int counter = (int)drv[4];
-            Editor.Miscellaneous.SetFoeKilledCount(foeID, counter);
+            // A cleared cell gives DBNull; nothing is written then, and the reread below restores
+            // the stored count.
+            if (drv[4] != DBNull.Value)
+                Editor.Miscellaneous.SetFoeKilledCount(foeID, (int)drv[4]);
             // Rereading after the write makes the cell show the value the store holds rather than
             // the typed one.
             drv[4] = Editor.Miscellaneous.GetFoeKilledCount(foeID);

@@ -114,8 +114,8 @@ namespace FFXII_IZJS_Editor.UserControls
                 //refresh all rows except the one we are editing
                 if (currRowIndex == gambitIndex)
                 {
-                    // The edited row gets only the update chosen below and is then skipped by
-                    // continue.
+                    // The edited row gets every cell but the edited one updated below and is then
+                    // skipped by continue.
                     if (currColumnIndex != 0)
                     {
                         object newValue = character.IsGambitSlotEnabled(gambitIndex);
@@ -123,14 +123,14 @@ namespace FFXII_IZJS_Editor.UserControls
                         if (cell.Value != newValue)
                             cell.Value = newValue;
                     }
-                    else if(currColumnIndex != INDEX_COL_CONDITION)
+                    if(currColumnIndex != INDEX_COL_CONDITION)
                     {
                         object newValue = character.GetGambitCondition(gambitIndex);
                         DataGridViewCell cell = DGV_GAMBITS.Rows[gambitIndex].Cells[INDEX_COL_CONDITION];
                         if(cell.Value == null || ((ItemInfoNode)cell.Value).ID != (int)newValue)
                             cell.Value = ItemInfoNode.FindByID(m_conditionList,(int) newValue);
                     }
-                    else if(currColumnIndex != INDEX_COL_ACTION)
+                    if(currColumnIndex != INDEX_COL_ACTION)
                     {
                         object newValue = character.GetGambitAction(gambitIndex);
                         DataGridViewCell cell = DGV_GAMBITS.Rows[gambitIndex].Cells[INDEX_COL_ACTION];

@@ -155,8 +155,10 @@ namespace FFXII_IZJS_Editor.UserControls
             if(e.RowIndex < 0) return;
 
             // Toggles the Activated cell of the double-clicked row, then runs the click handler
-            // with column 0 so that the new value reaches the character.
-            DGV_NATURAL_EFFECTS.Rows[e.RowIndex].Cells[0].Value = !(bool)DGV_NATURAL_EFFECTS.Rows[e.RowIndex].Cells[0].Value;
+            // with column 0 so that the new value reaches the character. On that check box its
+            // own clicks have already toggled it.
+            if(e.ColumnIndex != 0)
+                DGV_NATURAL_EFFECTS.Rows[e.RowIndex].Cells[0].Value = !(bool)DGV_NATURAL_EFFECTS.Rows[e.RowIndex].Cells[0].Value;
             this.DGV_NATURAL_EFFECTS_CellContentClick(sender, new DataGridViewCellEventArgs(0, e.RowIndex));
         }
 

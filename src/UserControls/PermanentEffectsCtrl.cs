@@ -185,8 +185,10 @@ namespace FFXII_IZJS_Editor.UserControls
             if(e.RowIndex < 0) return;
 
             // Toggles Activated and goes through the column 0 path, so a freeze already held on
-            // that row also takes the new value.
-            DGV_STATUS_EFFECTS.Rows[e.RowIndex].Cells[0].Value = !(bool)DGV_STATUS_EFFECTS.Rows[e.RowIndex].Cells[0].Value;
+            // that row also takes the new value. On the Activated check box its own clicks have
+            // already toggled it.
+            if(e.ColumnIndex != 0)
+                DGV_STATUS_EFFECTS.Rows[e.RowIndex].Cells[0].Value = !(bool)DGV_STATUS_EFFECTS.Rows[e.RowIndex].Cells[0].Value;
             this.DGV_STATUS_EFFECTS_CellContentClick(sender, new DataGridViewCellEventArgs(0, e.RowIndex));
         }
 

@@ -278,8 +278,10 @@ namespace FFXII_IZJS_Editor.UserControls
             if (e.RowIndex < 0)
                 return;
             // Toggles that row's checkbox cell and sends it down the same path as a checkbox
-            // click, passing column 0 so CellContentClick's column test passes.
-            DGV_SKY_PIRATES_DEN.Rows[e.RowIndex].Cells[0].Value = !(bool)DGV_SKY_PIRATES_DEN.Rows[e.RowIndex].Cells[0].Value;
+            // click, passing column 0 so CellContentClick's column test passes. On the checkbox
+            // itself its own clicks have already toggled it.
+            if (e.ColumnIndex != 0)
+                DGV_SKY_PIRATES_DEN.Rows[e.RowIndex].Cells[0].Value = !(bool)DGV_SKY_PIRATES_DEN.Rows[e.RowIndex].Cells[0].Value;
             DGV_SKY_PIRATES_DEN_CellContentClick(sender, new DataGridViewCellEventArgs(0, e.RowIndex));
         }
 

@@ -208,8 +208,10 @@ namespace FFXII_IZJS_Editor.UserControls
 				return;
 
 			// Double-clicking outside the duration column toggles Activated (column 0) and saves
-			// it through the click handler.
-			DGV_STATUS_EFFECTS.Rows[e.RowIndex].Cells[0].Value = !(bool)DGV_STATUS_EFFECTS.Rows[e.RowIndex].Cells[0].Value;
+			// it through the click handler; on that check box its own clicks have already
+			// toggled it.
+			if (e.ColumnIndex != 0)
+				DGV_STATUS_EFFECTS.Rows[e.RowIndex].Cells[0].Value = !(bool)DGV_STATUS_EFFECTS.Rows[e.RowIndex].Cells[0].Value;
 			DGV_STATUS_EFFECTS_CellContentClick(sender, new DataGridViewCellEventArgs(0, e.RowIndex));
 		}
 
