@@ -17,7 +17,7 @@ namespace FFXII_IZJS_Editor.Editor
         public override void Acquire()
         {
             base.Acquire();
-            m_quantityPairArray = m_editor.ReadUShortArray(OFFSET_ITEM_PRESENCE_ARRAY, (int)VALUE_MAX_LIST_LENGTH);
+            m_quantityPairArray = m_editor.ReadUShortArray(OFFSET_ITEM_PRESENCE_ARRAY, VALUE_MAX_LIST_LENGTH);
         }
 
         public override void ApplyChanges()
@@ -39,7 +39,7 @@ namespace FFXII_IZJS_Editor.Editor
 
         public void SetQuantity(int itemID, int newQuantity)
         {
-            int tmp = m_quantityPairArray[itemID - (int)VALUE_ITEM_ID_MIN];
+            int tmp = m_quantityPairArray[itemID - VALUE_ITEM_ID_MIN];
             // Example: slot 0x0805 holds an owned count of 5 and an equipped count of 2. Calling
             // SetQuantity with 1 lowers the equipped count to 1 and stores 0x0401. Only bits 0–7
             // and the bits from 10 up are rebuilt.
@@ -47,7 +47,7 @@ namespace FFXII_IZJS_Editor.Editor
             if (equippedQuantity > newQuantity) { equippedQuantity = newQuantity; }
             tmp = newQuantity & 0xFF;
             tmp |= (equippedQuantity << 2) << 8;
-            m_quantityPairArray[itemID - (int)VALUE_ITEM_ID_MIN] = (ushort)tmp;
+            m_quantityPairArray[itemID - VALUE_ITEM_ID_MIN] = (ushort)tmp;
         }
 
         public int GetEquippedQuantity(int itemID)
@@ -57,16 +57,16 @@ namespace FFXII_IZJS_Editor.Editor
 
         public void SetEquippedQuantity(int itemID, int newQuantity)
         {
-            int tmp = m_quantityPairArray[itemID - (int)VALUE_ITEM_ID_MIN] & 0xFF;
+            int tmp = m_quantityPairArray[itemID - VALUE_ITEM_ID_MIN] & 0xFF;
             // Keeps the owned byte and writes the new equipped count from bit 10 upward.
             tmp |= (newQuantity << 2) << 8;
-            m_quantityPairArray[itemID - (int)VALUE_ITEM_ID_MIN] = (ushort)tmp;
+            m_quantityPairArray[itemID - VALUE_ITEM_ID_MIN] = (ushort)tmp;
         }
 
         public override void Add(int itemID)
         {
             base.Add(itemID);
-            int index = itemID - (int)VALUE_ITEM_ID_MIN;
+            int index = itemID - VALUE_ITEM_ID_MIN;
             int tmp = m_quantityPairArray[index];
             // A new item starts with a count of 1. An existing count above 0x63 (99) is lowered to
             // 99 and the high byte is kept; for example, 0x0470 becomes 0x0463.
@@ -78,7 +78,7 @@ namespace FFXII_IZJS_Editor.Editor
         public override void Remove(int itemID)
         {
             // The slot is zeroed before base.Remove.
-            m_quantityPairArray[itemID - (int)VALUE_ITEM_ID_MIN] = 0;
+            m_quantityPairArray[itemID - VALUE_ITEM_ID_MIN] = 0;
             base.Remove(itemID);
         }
 
