@@ -173,11 +173,11 @@ namespace FFXII_IZJS_Editor.Editor
             Buffer.BlockCopy(m_unpackedData, 0, m_saveHeader, 0, SIZE_FILE_HEADER);
             m_saveDirName = GetASCII_String(m_unpackedData, OFFSET_FILE_NAME, SIZE_FILE_NAME);
             // In the first header, the length field holds the number of entries that follow.
-            int num = BitConverter.ToInt32(m_unpackedData, OFFSET_FILE_LENGTH);
+            int numFiles = BitConverter.ToInt32(m_unpackedData, OFFSET_FILE_LENGTH);
             int index = 0;
             int total = 0;
             m_cntntFiles = new List<SaveContentFileInfo>();
-            for (int i = 1; i <= num; i++)
+            for (int i = 1; i <= numFiles; i++)
             {
                 // Trace with a first entry of 0x1234 bytes: its header is at 0x200 and its data at
                 // 0x400. For the next entry, index becomes 0x400, plus 0x1234 gives 0x1634, and
@@ -329,12 +329,12 @@ namespace FFXII_IZJS_Editor.Editor
 
         private static void EncryptDecryptCbsData(byte[] cbsData, int startIndex, int count)
         {
-            int count2 = BIN_CBS_KEY.Length;
-            byte[] key = new byte[count2];
+            int keyLength = BIN_CBS_KEY.Length;
+            byte[] key = new byte[keyLength];
             // The state is copied fresh on every call, so each call starts the keystream from the
             // same point. XORing with the same keystream twice restores the data, which is why one
             // routine both encrypts and decrypts.
-            Buffer.BlockCopy(BIN_CBS_KEY, 0, key, 0, count2);
+            Buffer.BlockCopy(BIN_CBS_KEY, 0, key, 0, keyLength);
             // count now marks the exclusive end index.
             count += startIndex;
 

@@ -67,8 +67,8 @@ namespace FFXII_IZJS_Editor.Editor
             m_filename = filename;
             // Extension matching ignores case through ToLower; any other extension, or none, is
             // read as a raw save.
-            string fe = Path.GetExtension(m_filename).ToLower();
-            switch (fe)
+            string extension = Path.GetExtension(m_filename).ToLower();
+            switch (extension)
             {
                 case ".psu":
                     m_saveFileType = SaveFileType.Packed;
@@ -258,17 +258,17 @@ namespace FFXII_IZJS_Editor.Editor
             // 检查数据格式特有标志
             // 1. 起始 4 字节为校验值且不为 0, 其后 4 字节应为 1
             // 2. 末尾 8 字节前 4 字节应与起始校验值相同, 后 4 字节应为 0
-            int ed = BitConverter.ToInt32(saveGame, 0);
+            int checksum = BitConverter.ToInt32(saveGame, 0);
             // The first word holds the checksum and must not be zero; the second must be exactly
             // 1.
-            if (ed == 0 || BitConverter.ToInt32(saveGame, 4) != 1)
+            if (checksum == 0 || BitConverter.ToInt32(saveGame, 4) != 1)
                 return false;
             // 检查校验值
-            int sig = BitConverter.ToInt32(saveGame, saveGame.Length - 8);
-            int sig2 = BitConverter.ToInt32(saveGame, saveGame.Length - 4);
+            int trailerChecksum = BitConverter.ToInt32(saveGame, saveGame.Length - 8);
+            int trailerEnd = BitConverter.ToInt32(saveGame, saveGame.Length - 4);
             // A valid save repeats the leading checksum in the first trailer word and ends with a
             // zero word; a file shorter than 57,344 bytes never reaches these reads.
-            return ed == sig && sig2 == 0;
+            return checksum == trailerChecksum && trailerEnd == 0;
         }
         #endregion
 
@@ -277,7 +277,7 @@ namespace FFXII_IZJS_Editor.Editor
         {
             //calculate checksum of edited area only:
             byte[] writingarea = new byte[m_editingAreaLength];
-            Buffer.BlockCopy(m_binSaveGame, 8, writingarea, 0, m_editingAreaLength);
+            Buffer.BlockCopy(m_binSaveGame, OFFSET_EDITING_AREA, writingarea, 0, m_editingAreaLength);
             // The CRC covers only the bytes between header and trailer, so the checksum words
             // themselves never feed into it.
             uint checksum = CRC32.Compute(writingarea);
