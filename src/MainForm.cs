@@ -367,7 +367,7 @@ namespace FFXII_IZJS_Editor
             ProcessMemory processMemory = CTRL_GIL_ADDRESS.SelectedProcessMemory;
             int gilAddress = CTRL_GIL_ADDRESS.GilAddress;
             if (!GilAddressSearcher.ValidateGilAddress(processMemory, gilAddress) ||
-                !GilAddressSearcher.ValidateGilAddress2(processMemory, gilAddress))
+                !GilAddressSearcher.ValidateCharacterArray(processMemory, gilAddress))
             {
                 MessageBox.Show("金钱地址 0x" + gilAddress.ToString("X8") + " 无效. 请查找或输入正确的地址.",
                                 Resources.STR_DEFAULT_CAPTION, MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -192,7 +192,7 @@ namespace FFXII_IZJS_Editor.Editor
             }
         }
 
-        public static List<EquipmentInfo> 防
+        public static List<EquipmentInfo> Armor
         {
             get
             {

@@ -154,7 +154,7 @@ namespace FFXII_IZJS_Editor.Editor
             return (gilOffset == 0);
         }
 
-        public static bool ValidateGilAddress2(ProcessMemory processMemory, int gilAddress)
+        public static bool ValidateCharacterArray(ProcessMemory processMemory, int gilAddress)
         {
             // Covers records 0 through 39: 452 × 39 + 1 = 17629 bytes, so the last byte checked,
             // at index 17628, is the first byte of record 39.
