@@ -1,7 +1,7 @@
 /*
- * Editing a running game (job 4): the main window attaches to the emulator stand-in, finds and
- * checks the gil address, and then edits and refreshes the stand-in's memory and holds frozen
- * status effects there.
+ * Editing a running game: the main window attaches to the emulator stand-in, finds and checks the
+ * gil address, and then edits and refreshes the stand-in's memory and holds frozen status effects
+ * there.
  */
 using System;
 using System.Linq;

@@ -1,6 +1,6 @@
 /*
- * The main window: its start, its navigation options kept in the settings file, and the about box
- * (jobs 1, 14 and 15).
+ * The main window: its start, its navigation options kept in the settings file, and the about
+ * box.
  */
 using System.Linq;
 using System.Windows.Forms;

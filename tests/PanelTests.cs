@@ -1,7 +1,7 @@
 /*
  * Each editor panel, reached through the main window's tree with a save open, edits the right
- * bytes of that save (jobs 5 to 13). Edits go through the panels' own handlers, and are checked
- * after the save is written and opened again.
+ * bytes of that save. Edits go through the panels' own handlers, and are checked after the save is
+ * written and opened again.
  */
 using System;
 using System.Data;

@@ -1,7 +1,7 @@
 /*
- * The rules the jobs rest on, where a fault would not show in a panel's simple path: how lists are
- * repacked and quantities bounded, how kill counts and the party are stored, how the settings file
- * is read, and that a process that cannot be opened is not edited.
+ * The rules the editor rests on, where a fault would not show in a panel's simple path: how lists
+ * are repacked and quantities bounded, how kill counts and the party are stored, how the settings
+ * file is read, and that a process that cannot be opened is not edited.
  */
 using System;
 using System.Diagnostics;

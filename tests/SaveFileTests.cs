@@ -1,6 +1,6 @@
 /*
  * Opening a save in each container, saving it with its checksum rewritten, and refusing files
- * that are not FFXII saves (jobs 2 and 3).
+ * that are not FFXII saves.
  */
 using System;
 using System.IO;

@@ -1,7 +1,7 @@
 /*
  * What the tests share: fresh copies of the saves made for the tests (data/), the main window with
  * a save open, reflection access to the program's private controls and handlers, answers to the
- * modal dialogs a job shows, and the emulator stand-in as a child process.
+ * modal dialogs the program shows, and the emulator stand-in as a child process.
  */
 using System;
 using System.Collections;
