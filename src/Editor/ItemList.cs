@@ -1,10 +1,10 @@
 /*
  * Fills the fields of ConsumableItems with the save-data positions and ID range of the item and
  * loot lists, the way EquipmentLists.cs does for equipment. VALUE_MAX_LIST_LENGTH equals the size
- * of the ID range: items 0x0000–0x003F give 64 and loot 0x2000–0x202F gives 48. The list-length words lie at
- * 0xC9AC and 0xC9B0, just before the weapons' at 0xC9B4. The ID arrays fill 0xBA64 to 0xBB44,
- * between the clan points and the weapon IDs, and the quantity arrays fill 0x211C to 0x21FC, just
- * before the battle menu word.
+ * of the ID range: items 0x0000–0x003F give 64 and loot 0x2000–0x202F gives 48. The list-length
+ * words lie at 0xC9AC and 0xC9B0, just before the weapons' at 0xC9B4. The ID arrays fill 0xBA64 to
+ * 0xBB44, between the clan points and the weapon IDs, and the quantity arrays fill 0x211C to
+ * 0x21FC, just before the battle menu word.
  */
 namespace FFXII_IZJS_Editor.Editor
 {
